@@ -1,0 +1,7 @@
+/// <summary>
+/// Loot kinds; coin is the only one and has the value zero.
+/// </summary>
+public enum enumLootType
+	{
+		LOOT_COIN				= 0
+	}
