@@ -5,12 +5,6 @@ using Facebook.Unity;
 using SimpleJSON;
 using MoreMountains.NiceVibrations;
 
-public enum enumMainMenuState
-{
-	GAME_START_MENU,
-	GAME_PLAY_MENU
-}
-
 /// <summary>
 /// Persistent settings and run state, kept as one instance across scene loads.
 /// </summary>

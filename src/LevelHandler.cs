@@ -124,9 +124,10 @@ public class LevelHandler : MonoBehaviour
 			if (b_Bulldozer) {
 				// Top speed is base speed times ratio, e.g. 60 * 1.5 = 90 during a mega ball.
 				m_CarHandler.f_Topspeed = f_CarDozerSpeed * f_CurentCarSpeedRatio;
-				if (m_CarHandler.en_BullBladeState == enumBulldozerBladeState.BLADE_STOP) {
+				if ((m_CarHandler.en_BullBladeState == enumBulldozerBladeState.BLADE_IDLE)
+				   || (m_CarHandler.en_BullBladeState == enumBulldozerBladeState.BLADE_STOP)) {
 					// The vibration timers and the haptic ramp reset only when the blade goes from
-					// stopped to started.
+					// rest (idle) or stopped to started.
 					m_CarHandler.en_BullBladeState = enumBulldozerBladeState.BLADE_START;
 					f_StartVibrateTime = f_DefaultVibrateTime;
 					f_CurentVibrateTime = Time.deltaTime;

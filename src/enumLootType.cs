@@ -3,5 +3,5 @@
 /// </summary>
 public enum enumLootType
 	{
-		LOOT_COIN				= 0
+		TYPE_COIN				= 0
 	}

@@ -6,5 +6,6 @@ public enum enumMainMenuState
         GAME_START      = 0,
         GAME_START_MENU = 1,
         GAME_PLAY_MENU  = 2,
+        GAME_REPLAY     = 3,
 
     }

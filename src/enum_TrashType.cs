@@ -4,7 +4,7 @@
 public enum enum_TrashType
     {
         TRASH_NONE      = 0,
-        TRASH_SINGLE    = 1,
+        TRASH_ONE       = 1,
         TRASH_LOOP      = 2
 
     }

@@ -1,0 +1,12 @@
+/// <summary>
+/// Settings handed to ActivateWithConfiguration.
+/// </summary>
+public class YandexAppMetricaConfig
+{
+    /// <summary>
+    /// A location for SetLocation.
+    /// </summary>
+    public struct Coordinates
+    {
+    }
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// A user profile for ReportUserProfile.
+/// </summary>
+public class YandexAppMetricaUserProfile
+{
+}
