@@ -153,9 +153,10 @@ public static class GameScene
         Button<NGUI_ClosePanel>("OptionsClose", options).ClosePanel = options;
         Make("SoundVolume", options).AddComponent<UISlider>().gameObject.AddComponent<NGUI_OptionsSoundVol>();
         Make("MusicVolume", options).AddComponent<UISlider>().gameObject.AddComponent<NGUI_OptionsMusicVol>();
-        Make("SoundToggle", options).AddComponent<UIToggle>().gameObject.AddComponent<NGUI_TogleSound>();
-        Make("MusicToggle", options).AddComponent<UIToggle>().gameObject.AddComponent<NGUI_TogleSound>().b_SoundOrMusic = false;
-        Make("Vibration", options).AddComponent<UIToggle>().gameObject.AddComponent<NGUI_TogleVibration>();
+        // The sound, music and vibration toggles are saved in the on position.
+        Toggle("SoundToggle", options).gameObject.AddComponent<NGUI_TogleSound>();
+        Toggle("MusicToggle", options).gameObject.AddComponent<NGUI_TogleSound>().b_SoundOrMusic = false;
+        Toggle("Vibration", options).gameObject.AddComponent<NGUI_TogleVibration>();
         Make("FullScreen", options).AddComponent<UIToggle>().gameObject.AddComponent<NGUI_TogleFullScreen>();
         Make("TimeLimit", options).AddComponent<UIToggle>().gameObject.AddComponent<NGUI_Togle>().en_ToggleType = enumToggleType.TIME_BAR;
         Make("ShowHelp", options).AddComponent<UIToggle>().gameObject.AddComponent<NGUI_Togle>().en_ToggleType = enumToggleType.SHOW_HELP;
@@ -170,6 +171,13 @@ public static class GameScene
         popup.l_CurentDifficulty = Label("DifficultyLabel", difficulty);
         GameObject names = Make("DifficultyNames", difficulty, false);
         popup.L_DeffList = new[] { Label("Easy", names, "Easy").gameObject, Label("Normal", names, "Normal").gameObject, Label("Hard", names, "Hard").gameObject };
+    }
+
+    static UIToggle Toggle(string name, GameObject parent)
+    {
+        UIToggle toggle = Make(name, parent).AddComponent<UIToggle>();
+        toggle.startsActive = true;
+        return toggle;
     }
 
     static void BuildMarket(GameObject bar, GameObject menu)
@@ -256,6 +264,8 @@ public static class GameScene
         level.AddComponent<AudioSource>();
         LevelHandler levelHandler = level.AddComponent<LevelHandler>();
         levelHandler.m_CarHandler = car;
+        levelHandler.f_CarNormalSpeed = 25f;
+        levelHandler.f_CarDozerSpeed = 30f;
         levelHandler.f_BallSizeIndex = 2f;
         levelHandler.f_MegaSoundStep = 0.5f;
         levelHandler.f_MegaSoundStepDelta = 0.02f;
@@ -283,6 +293,7 @@ public static class GameScene
         car.f_CarAcceleration = 50f;
         car.f_CarBrakePower = 100f;
         car.f_BulldozerShift_Y = 0.4f;
+        car.f_BulldozerBladeSpeed_Y = 2f;
         GameObject bound = Make("CarBound", go);
         bound.tag = "PlayerBound";
         bound.AddComponent<BoxCollider>();
@@ -324,6 +335,8 @@ public static class GameScene
         RoadHandler road = Make("Road").AddComponent<RoadHandler>();
         // The finish stands within the first 160 units, where segments are shown from the start.
         road.i_TotalRoadLenght = 20;
+        road.iMinSnowLenght = 2;
+        road.iMaxSnowLenght = 9;
         road.m_RoadList = new RoadList[6];
         for (int i = 0; i < 6; i++)
         {
@@ -356,6 +369,8 @@ public static class GameScene
         WallTrigers wallTrigers = wall.GetComponent<WallTrigers>();
         wallTrigers.m_BoxCollider = wall.GetComponent<BoxCollider>();
         wallTrigers.m_HiSfx = Prefab("WallHit");
+        wallTrigers.fExplosionPower = 10f;
+        wallTrigers.fExplosionRadius = 5f;
         GameObject dust = Prefab("BrickDust");
         wallTrigers.m_Rigidbody = new Rigidbody[3];
         for (int i = 0; i < 3; i++)
