@@ -146,11 +146,18 @@ public static class GameScene
         return panel;
     }
 
+    /// <summary>A panel opened from the main menu, which its close button shows again.</summary>
+    static GameObject MenuPanel(string name, GameObject bar, GameObject menu, enumOpenPanel type)
+    {
+        GameObject panel = Make(name + "Panel", bar, false);
+        Opener(name, menu, type, panel, menu, null, 1);
+        Button<NGUI_ClosePanel>(name + "Close", panel).ClosePanel = panel;
+        return panel;
+    }
+
     static void BuildOptions(GameObject bar, GameObject menu)
     {
-        GameObject options = Make("OptionsPanel", bar, false);
-        Opener("Options", menu, enumOpenPanel.PANEL_SELECT_OPTIONS, options, menu, null, 1);
-        Button<NGUI_ClosePanel>("OptionsClose", options).ClosePanel = options;
+        GameObject options = MenuPanel("Options", bar, menu, enumOpenPanel.PANEL_SELECT_OPTIONS);
         Make("SoundVolume", options).AddComponent<UISlider>().gameObject.AddComponent<NGUI_OptionsSoundVol>();
         Make("MusicVolume", options).AddComponent<UISlider>().gameObject.AddComponent<NGUI_OptionsMusicVol>();
         // The sound, music and vibration toggles are saved in the on position.
@@ -182,9 +189,7 @@ public static class GameScene
 
     static void BuildMarket(GameObject bar, GameObject menu)
     {
-        GameObject market = Make("MarketPanel", bar, false);
-        Opener("Market", menu, enumOpenPanel.PANEL_SELECT_MARKET, market, menu, null, 1);
-        Button<NGUI_ClosePanel>("MarketClose", market).ClosePanel = market;
+        GameObject market = MenuPanel("Market", bar, menu, enumOpenPanel.PANEL_SELECT_MARKET);
         NGUI_Market list = market.AddComponent<NGUI_Market>();
         list.m_CarUnitList = new NGUI_Market.CarUnit[2];
         for (int i = 0; i < 2; i++)
@@ -198,9 +203,7 @@ public static class GameScene
 
     static void BuildHelp(GameObject bar, GameObject menu)
     {
-        GameObject help = Make("HelpPanel", bar, false);
-        Opener("Help", menu, enumOpenPanel.PANEL_SELECT_DEFAULT, help, menu, null, 1);
-        Button<NGUI_ClosePanel>("HelpClose", help).ClosePanel = help;
+        GameObject help = MenuPanel("Help", bar, menu, enumOpenPanel.PANEL_SELECT_DEFAULT);
         NGUI_Help pages = help.AddComponent<NGUI_Help>();
         pages.PageList = new GameObject[3];
         for (int i = 0; i < 3; i++) pages.PageList[i] = Label("HelpPage_" + (i + 1), help, "Help page " + (i + 1)).gameObject;
