@@ -104,11 +104,12 @@ public class UIPopupList : MonoBehaviour
 }
 
 /// <summary>
-/// Once enabled, runs for its duration (unscaled time), then disables itself and calls onFinished.
+/// Once enabled, runs for its duration of 1 s (unscaled time), then disables itself and calls
+/// onFinished.
 /// </summary>
 public class UITweener : MonoBehaviour
 {
-    public float duration = 1f;
+    const float duration = 1f;
     public Action onFinished;
     float mTime;
 
