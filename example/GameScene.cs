@@ -20,6 +20,29 @@ public static class GameScene
         EngineHost.Start("GameMenu");
     }
 
+    /// <summary>
+    /// A frame; the lowered blade pushes the ball it holds, as the physics engine's contact would.
+    /// </summary>
+    public static void Frame()
+    {
+        LevelHandler level = LevelHandler.instace;
+        if (level != null && level.m_BallClone != null)
+            level.m_BallClone.transform.position = level.m_CarHandler.t_BallInstantiatePoit.position;
+        EngineHost.Frame();
+    }
+
+    /// <summary>
+    /// OTHER's collider enters the trigger on TRIGGER, as the physics engine reports it: only
+    /// where both colliders are enabled. Tells whether there was a contact.
+    /// </summary>
+    public static bool Enter(GameObject trigger, GameObject other)
+    {
+        Collider own = trigger.GetComponent<Collider>(), collider = other.GetComponent<Collider>();
+        if (own == null || collider == null || !own.enabled || !collider.enabled) return false;
+        trigger.SendMessage("OnTriggerEnter", collider);
+        return true;
+    }
+
     static void Build()
     {
         // The kept objects come with the first scene only; they stay over later loads.
@@ -89,7 +112,8 @@ public static class GameScene
 
         // The HUD: pause button, level, score, coins and the level bar.
         GameObject hudMenu = manager.m_HudMenuBotton = Make("HudMenu", bar, false);
-        GameObject hudData = manager.m_HudDataRegular = Make("HudData", bar, false);
+        // The HUD's data goes with the HUD, which the main menu button closes.
+        GameObject hudData = manager.m_HudDataRegular = Make("HudData", hudMenu, false);
         manager.sCurentLevel = Label("HudLevel", hudData);
         manager.sCurentScores = Label("HudScores", hudData);
         manager.sCurentCoins = Label("HudCoins", hudData);

@@ -19,18 +19,16 @@ public static class Program
             string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
             if (words.Length == 0 || words[0].StartsWith("#")) continue;
             Console.WriteLine("> " + line);
-            Run(words);
+            if (words[0] == "frames")
+                for (int i = int.Parse(words[1]); i > 0; i--) GameScene.Frame();
+            else EngineHost.Input(() => Run(words));
             Show();
         }
     }
 
+    /// <summary>An event from the player, delivered inside a frame.</summary>
     static void Run(string[] words)
     {
-        if (words[0] == "frames")
-        {
-            for (int i = int.Parse(words[1]); i > 0; i--) EngineHost.Frame();
-            return;
-        }
         GameObject target = GameObject.Find(words[1]);
         if (target == null)
         {
@@ -45,7 +43,7 @@ public static class Program
             case "enter":
                 GameObject other = GameObject.Find(words[2]);
                 if (other == null) Console.WriteLine("no active object " + words[2]);
-                else target.SendMessage("OnTriggerEnter", other.GetComponent<Collider>());
+                else if (!GameScene.Enter(target, other)) Console.WriteLine("no contact");
                 break;
             default: Console.WriteLine("unknown event " + words[0]); break;
         }

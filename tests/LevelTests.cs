@@ -80,7 +80,7 @@ public class LevelTests
         Play.Level();
         float finish = Play.Road.m_RoadSegment[20].vCurentRoadPoz.z;
         Play.Press("Accelerate");
-        while (!Play.Handler.b_MegaBall && Time.time < 5f) Play.Push(1);
+        while (!Play.Handler.b_MegaBall && Time.time < 5f) Play.Frames(1);
 
         Assert.True(Play.Handler.i_BallLevel > 6);
         Assert.True(Play.Road.b_GenMegaRoad);
@@ -112,7 +112,7 @@ public class LevelTests
     static GameObject LaunchedBall()
     {
         Play.Press("Accelerate");
-        Play.Push(30);
+        Play.Frames(30);
         GameObject ball = Play.Handler.m_BallClone;
         Play.Press("Accelerate");
         Play.Frames(2);
@@ -129,21 +129,20 @@ public class LevelTests
         GameObject prop = Place(Play.Road.RoadSideList[0], 20f);
         Play.Frames(1);
         GameObject ball = LaunchedBall();
-        Collider collider = ball.GetComponent<Collider>();
 
-        wall.SendMessage("OnTriggerEnter", collider);
-        wall.GetComponent<WallTrigers>().m_Rigidbody[0].gameObject.SendMessage("OnTriggerEnter", collider);
-        prop.SendMessage("OnTriggerEnter", collider);
+        Play.Enter(wall, ball);
+        Play.Enter(wall.GetComponent<WallTrigers>().m_Rigidbody[0].gameObject, ball);
+        Play.Enter(prop, ball);
         Rigidbody brick = wall.GetComponent<WallTrigers>().m_Rigidbody[0];
         Assert.False(brick.isKinematic);
         Assert.True(brick != null && prop.GetComponent<Destroyable>().m_Destroyable != null);
 
         ball.GetComponent<Ball>().SetMegaBall(3f);
-        megaWall.SendMessage("OnTriggerEnter", collider);
+        Play.Enter(megaWall, ball);
         Rigidbody megaBrick = megaWall.GetComponent<WallTrigers>().m_Rigidbody[0];
         Assert.True(megaBrick.velocity.magnitude > brick.velocity.magnitude);
-        megaBrick.gameObject.SendMessage("OnTriggerEnter", collider);
-        prop.SendMessage("OnTriggerEnter", collider);
+        Play.Enter(megaBrick.gameObject, ball);
+        Play.Enter(prop, ball);
         Assert.True(megaBrick == null);
         Assert.True(prop.GetComponent<Destroyable>().m_Destroyable == null);
         Assert.True(Play.Shown("PropDebris(Clone)"));
@@ -158,16 +157,16 @@ public class LevelTests
         GameObject debris = Place(Play.Road.m_TrashRoadList[0].m_TrashPref, 5f);
         Play.Frames(1);
 
-        coin.SendMessage("OnTriggerEnter", Play.Find("CarBound").GetComponent<Collider>());
-        debris.SendMessage("OnTriggerEnter", Play.Find("CarBound").GetComponent<Collider>());
+        Play.Enter(coin, Play.Find("CarBound"));
+        Play.Enter(debris, Play.Find("CarBound"));
         Assert.True(coin == null && debris == null);
         Assert.True(Play.Shown("DebrisBurst(Clone)"));
         Play.Frames(1);
         Assert.Equal("1", Play.Label("HudCoins"));
 
         GameObject ball = LaunchedBall();
-        Play.Find("Jackpot").SendMessage("OnTriggerEnter", ball.GetComponent<Collider>());
-        Play.Find("Jackpot").SendMessage("OnTriggerEnter", ball.GetComponent<Collider>());
+        Play.Enter(Play.Find("Jackpot"), ball);
+        Play.Enter(Play.Find("Jackpot"), ball);
         Assert.True(ball == null);
         Assert.Equal(51, GameParameter.instace.iCurentCoins);
         Assert.True(Play.Shown("JackpotOn"));
@@ -212,7 +211,7 @@ public class LevelTests
     {
         GameObject wall = Place(Prefab(enum_ObstaclesType.OBSTACLE_WALL), 5f);
         Play.Frames(1);
-        wall.SendMessage("OnTriggerEnter", Play.Find("Car").GetComponent<Collider>());
+        Play.Enter(wall, Play.Find("Car"));
         Play.Frames(30);
     }
 
@@ -251,7 +250,11 @@ public class LevelTests
         Assert.True(Play.Car.b_CarMove);
         GameObject ramp = Object.Instantiate(Prefab(enum_ObstaclesType.OBSTACLE_SPRINGBOARD), Vector3.zero, Quaternion.identity);
         Play.Frames(1);
-        ramp.SendMessage("OnTriggerEnter", Play.Find("BladeTrigger").GetComponent<Collider>());
+        Assert.False(Play.Enter(ramp, Play.Find("BladeTrigger")));
+        Play.Press("Accelerate");
+        Play.Frames(30);
+        Assert.Equal(enumLevelHandlerState.LEVEL_PLAY, Play.Handler.en_LevelHandlerState);
+        Play.Enter(ramp, Play.Find("BladeTrigger"));
         Play.Frames(30);
         Assert.False(Play.Shown("RecoveryPanel"));
         Assert.True(Play.Shown("RestartPanel"));

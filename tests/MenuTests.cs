@@ -41,10 +41,13 @@ public class MenuTests
 
     static void Set(string name, object value)
     {
-        GameObject go = Play.Find(name);
-        if (value is bool on) go.GetComponent<UIToggle>().value = on;
-        else if (value is float f) go.GetComponent<UISlider>().value = f;
-        else go.GetComponent<UIPopupList>().value = (string)value;
+        EngineHost.Input(() =>
+        {
+            GameObject go = Play.Find(name);
+            if (value is bool on) go.GetComponent<UIToggle>().value = on;
+            else if (value is float f) go.GetComponent<UISlider>().value = f;
+            else go.GetComponent<UIPopupList>().value = (string)value;
+        });
     }
 
     [Fact]
@@ -52,11 +55,10 @@ public class MenuTests
     {
         Play.Start();
         Play.Click("Options");
-        Play.Frames(1);
         Assert.Equal(1f, GameParameter.instace.fSoundVolume);
-        Assert.True(GameParameter.instace.b_UseTimeLimit);
 
         Set("SoundVolume", 0.25f);
+        Assert.True(GameParameter.instace.b_UseTimeLimit);
         Set("MusicVolume", 0.5f);
         Play.Frames(1);
         Assert.Equal(0.25, ProFile.str_ProFileData.OPTONS_dSoundVol);

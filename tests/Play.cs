@@ -10,7 +10,7 @@ using Xunit;
 
 /// <summary>
 /// Starts the game as a new run of the program would, through the example's scene, and plays it
-/// with the player's events and frames as the example does.
+/// with the player's events and frames as the example delivers them.
 /// </summary>
 static class Play
 {
@@ -48,7 +48,7 @@ static class Play
 
     public static void Frames(int count)
     {
-        for (int i = 0; i < count; i++) EngineHost.Frame();
+        for (int i = 0; i < count; i++) GameScene.Frame();
     }
 
     public static GameObject Find(string name)
@@ -59,9 +59,17 @@ static class Play
     }
 
     public static bool Shown(string name) { return GameObject.Find(name) != null; }
-    public static void Click(string name) { Find(name).SendMessage("OnClick"); }
-    public static void Press(string name) { Find(name).SendMessage("OnPress", true); }
-    public static void Enter(string name, string other) { Find(name).SendMessage("OnTriggerEnter", Find(other).GetComponent<Collider>()); }
+    public static void Click(string name) { EngineHost.Input(() => Find(name).SendMessage("OnClick")); }
+    public static void Press(string name) { EngineHost.Input(() => Find(name).SendMessage("OnPress", true)); }
+    public static bool Enter(string name, string other) { return Enter(Find(name), Find(other)); }
+
+    /// <summary>A contact as the example reports it; tells whether there was one.</summary>
+    public static bool Enter(GameObject trigger, GameObject other)
+    {
+        bool contact = false;
+        EngineHost.Input(() => contact = GameScene.Enter(trigger, other));
+        return contact;
+    }
     public static string Label(string name) { return Find(name).GetComponent<UILabel>().text; }
 
     /// <summary>Starts a level from the menu: Play, then the frame in which it starts.</summary>
@@ -69,18 +77,6 @@ static class Play
     {
         Click("TapToPlay");
         Frames(1);
-    }
-
-    /// <summary>
-    /// Frames in which the blade pushes its ball along, as the physics engine's contact would.
-    /// </summary>
-    public static void Push(int count)
-    {
-        for (int i = 0; i < count; i++)
-        {
-            if (Handler.m_BallClone != null) Handler.m_BallClone.transform.position = Car.t_BallInstantiatePoit.position;
-            Frames(1);
-        }
     }
 
     /// <summary>What the action prints to standard output.</summary>

@@ -50,12 +50,7 @@ namespace UnityEngine
         {
             Time.deltaTime = FrameTime * Time.timeScale;
             Time.time += Time.deltaTime;
-            foreach (Component c in Live())
-            {
-                if (c.m_Started || !c.m_Awoken || (c is Behaviour b && !b.enabled)) continue;
-                c.m_Started = true;
-                Call(c, "Start");
-            }
+            StartPending();
             if (Time.timeScale > 0f)
             {
                 Send("FixedUpdate");
@@ -76,6 +71,26 @@ namespace UnityEngine
                     if (!s_Kept.Contains(go.transform.Root().gameObject)) Destroy(go);
                 s_Objects.RemoveAll(go => go.m_Destroyed);
                 Load(scene);
+            }
+        }
+
+        /// <summary>
+        /// A player's event: it comes inside a frame, after the Start of every object enabled since
+        /// the last one.
+        /// </summary>
+        public static void Input(Action input)
+        {
+            StartPending();
+            input();
+        }
+
+        static void StartPending()
+        {
+            foreach (Component c in Live())
+            {
+                if (c.m_Started || !c.m_Awoken || (c is Behaviour b && !b.enabled)) continue;
+                c.m_Started = true;
+                Call(c, "Start");
             }
         }
 
