@@ -12,7 +12,6 @@ namespace MoreMountains.NiceVibrations
     {
         static bool s_HapticsActive = true;
         static bool s_Continuous;
-        static float s_Intensity;
 
         public static void SetHapticsActive(bool status) { s_HapticsActive = status; }
 
@@ -24,7 +23,6 @@ namespace MoreMountains.NiceVibrations
         public static void ContinuousHaptic(float intensity, float sharpness, float duration, HapticTypes fallbackOldiOSHapticType, MonoBehaviour mono, bool alsoRumble)
         {
             s_Continuous = s_HapticsActive;
-            s_Intensity = intensity;
         }
 
         public static void StopContinuousHaptic(bool alsoRumble) { s_Continuous = false; }
