@@ -362,8 +362,6 @@ public static class GameScene
         RoadHandler road = Make("Road").AddComponent<RoadHandler>();
         // The finish stands within the first 160 units, where segments are shown from the start.
         road.i_TotalRoadLenght = 20;
-        road.iMinSnowLenght = 2;
-        road.iMaxSnowLenght = 9;
         road.m_RoadList = new RoadList[6];
         for (int i = 0; i < 6; i++)
         {

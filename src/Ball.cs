@@ -31,6 +31,7 @@ public class Ball : MonoBehaviour {
 			if (f_CurrentSpeed < 2.5f)
 			{
 				BallDestroy ();
+				return;
 			}
 		}
 

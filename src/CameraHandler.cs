@@ -34,11 +34,10 @@ public class CameraHandler : MonoBehaviour
                 m_CurentCamera.transform.position = m_TransformTo.position;
                 break;
             case enum_FlyCameraState.FLY:
-                // Each step lerps from the fixed start transform, not from the camera's current
-                // pose. With fixedDeltaTime 0.02 and speed 5, the camera sits 0.1 of the way to
-                // the target.
-                m_CurentCamera.transform.rotation = Quaternion.Lerp(m_TransForm.rotation, m_TransformTo.transform.rotation, Time.fixedDeltaTime * f_FlyCameraSpeed);
-                m_CurentCamera.transform.position = Vector3.Lerp(m_TransForm.position, m_TransformTo.transform.position, Time.fixedDeltaTime * f_FlyCameraSpeed);
+                // Each step lerps from the camera's current pose; with fixedDeltaTime 0.02 and
+                // speed 5 it closes 0.1 of the remaining gap to the target.
+                m_CurentCamera.transform.rotation = Quaternion.Lerp(m_CurentCamera.transform.rotation, m_TransformTo.transform.rotation, Time.fixedDeltaTime * f_FlyCameraSpeed);
+                m_CurentCamera.transform.position = Vector3.Lerp(m_CurentCamera.transform.position, m_TransformTo.transform.position, Time.fixedDeltaTime * f_FlyCameraSpeed);
                 break;
             case enum_FlyCameraState.GLUE:
                 // Advances 0.01 per step when fixedDeltaTime is 0.02, so the glide takes two

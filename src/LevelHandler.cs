@@ -106,6 +106,7 @@ public class LevelHandler : MonoBehaviour
 						b_MegaBall = false;
 						b_AfterMegaBall = true;
 						f_AfterMegaBallTime = Time.time + 1.5f;
+						m_NumCounter.ResetCounter ();
 						f_CurentCarSpeedRatio = 1f;
 						m_CarHandler.m_BladeParticleHighSpeed.ParticleStop ();
 						m_CarHandler.m_HighSpeedMist.ParticleStop ();
@@ -250,11 +251,8 @@ public class LevelHandler : MonoBehaviour
 
 			Dictionary<string, object> eventValue = new Dictionary<string, object>();
 			eventValue.Add("level", ProFile.str_PlayerData.i_TotalLevelCount);
-			AppMetrica.Instance.ReportEvent("level_completed", eventValue);
-
-			// Level and time go out as two separate level_completed events. SendEventsBuffer then
-			// flushes them at once.
-			eventValue = new Dictionary<string, object>();
+			// Level and time go out together in one level_completed event, which SendEventsBuffer
+			// then flushes.
 			eventValue.Add("time", int_value);
 			AppMetrica.Instance.ReportEvent("level_completed", eventValue);
 

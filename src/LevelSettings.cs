@@ -99,12 +99,12 @@ public class LevelSettings : MonoBehaviour {
       f_NextSoundSfxTime -= Time.deltaTime;
       if (f_NextSoundSfxTime < 0) {
         int iRand = Random.Range(0, i_Leinght);
-        if (SoundClip[iRand] != null) {
+        if ((SoundClip[iRand] != null) && (m_LevelSoundFxSource != null)) {
           // Each effect uses the current sound volume even if the change check above has not seen
           // it yet.
           m_LevelSoundFxSource.volume = GameParameter.instace.fSoundVolume;
           m_LevelSoundFxSource.clip = SoundClip [iRand];
-          m_LevelSoundFxSource.PlayOneShot(m_LevelSoundFxSource.clip, m_LevelSoundFxSource.volume);
+          m_LevelSoundFxSource.PlayOneShot(m_LevelSoundFxSource.clip, 1f);
         }
         f_NextSoundSfxTime = 3 + Random.Range (0, 5);  
       }

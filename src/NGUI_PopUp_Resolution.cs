@@ -34,8 +34,7 @@ public class NGUI_PopUp_Resolution : MonoBehaviour
             if (resolution.width >= 1024)
             {
                 _PopupListResolution.items.Add(resolution.width + "x" + resolution.height);
-                // iListCount can pass resolutions.Length, so ItemsIndex can read past the array
-                // when nothing matches.
+                // iListCount can pass resolutions.Length, so ItemsIndex stops at the array's end.
                 iListCount++;
             }
 
@@ -68,7 +67,7 @@ public class NGUI_PopUp_Resolution : MonoBehaviour
     void ItemsIndex(string s_CurentString)
     {
 
-        for (int i = 0; i < iListCount; i++)
+        for (int i = 0; i < resolutions.Length; i++)
         {
 
             // The first resolution with the same width and height wins; refresh rate is ignored.

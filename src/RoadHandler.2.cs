@@ -287,7 +287,7 @@ public class RoadHandler : MonoBehaviour {
           iPos = i - 2;
           // Ramps go only before shorter snow stretches and only if segment i - 2 is snow, so the
           // ramp lands on the last snow segment before the clean piece.
-          if (iCount < (iMaxSnowLenght - 1)) {
+          if (iCount <= (iMaxSnowLenght - 1)) {
             if (iPos > 1) {
               if (m_RoadSegment [iPos].en_RoadType == enum_RoadType.ROAD_SNOW) {
                 SetObstacles (enum_ObstaclesType.OBSTACLE_SPRINGBOARD, (i - 1));
@@ -298,7 +298,7 @@ public class RoadHandler : MonoBehaviour {
         }
         // when lite fild is wolk
         if (!bUseMid) {
-          if (iCount < (iMaxSnowLenght - 1)) {
+          if (iCount <= (iMaxSnowLenght - 1)) {
             // A wall needs more than 3 snow segments and is placed near the middle of the stretch.
             // Example: i = 12, count 6 gives segment 8.
             if (iCount > 3) {
@@ -342,7 +342,7 @@ public class RoadHandler : MonoBehaviour {
               }
             } else {
               i_CurentLoop--; 
-              if (i_CurentLoop < 0) {
+              if (i_CurentLoop <= 0) {
                 bCurentLoop = false; 
               }
             }

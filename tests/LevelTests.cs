@@ -38,6 +38,10 @@ public class LevelTests
         Assert.True(Play.Road.iCurentCarRoadSegment > 10);
         Assert.True(ahead.activeSelf);
         Assert.True(start == null);
+
+        CameraHandler.instace.en_FlyCameraState = enum_FlyCameraState.FLY;
+        Play.Frames(50);
+        Assert.InRange(Vector3.Distance(Play.Car.t_CarCameraPos.position, Play.Find("MainCamera").transform.position), 0f, 5f);
     }
 
     [Fact]
@@ -202,8 +206,7 @@ public class LevelTests
         Assert.False(Play.Shown("Next"));
         Play.Frames(100);
         Assert.True(Play.Shown("Next"));
-        Assert.Contains("level_completed level=1", Play.Events);
-        Assert.Contains("level_completed time=1", Play.Events);
+        Assert.Contains("level_completed level=1 time=1", Play.Events);
     }
 
     /// <summary>Drives into a wall and waits for the car to stop.</summary>

@@ -81,6 +81,8 @@ public class MenuTests
         Set("Resolution", "1280x720");
         Assert.Equal(1280, Screen.width);
         Assert.Equal("1280x720", Play.Label("ResolutionLabel"));
+        Set("Resolution", "Auto");
+        Assert.Equal(1280, Screen.width);
         Set("Difficulty", "Hard");
         Assert.Equal(2, GameParameter.instace.iDifficulty);
         Assert.Equal("Hard", Play.Label("DifficultyLabel"));

@@ -105,7 +105,8 @@ static class Play
     {
         public override void ReportEvent(string message, Dictionary<string, object> parameters)
         {
-            foreach (KeyValuePair<string, object> p in parameters) Events.Add(message + " " + p.Key + "=" + p.Value);
+            foreach (KeyValuePair<string, object> p in parameters) message += " " + p.Key + "=" + p.Value;
+            Events.Add(message);
         }
 
         public override void SendEventsBuffer() { Events.Add("sent"); }
