@@ -135,14 +135,14 @@ public static class ProFile
     public static void LoadProFile()
     {
         if (iCurenSaveSistem == 0) Ios_LoadProFile();
-        if (iCurenSaveSistem == 1) PleyrPref_LoadProFile();
+        if (iCurenSaveSistem == 1) PlayerPrefs_LoadProFile();
     }
 
     /// <summary>
     /// Reads every field from PlayerPrefs into slot 0. When the marker key is absent, it treats
     /// this as a first run and stores the defaults instead.
     /// </summary>
-    public static void PleyrPref_LoadProFile()
+    public static void PlayerPrefs_LoadProFile()
     {
         // The marker key tells whether a save has ever been written. Once it is present, any
         // single key that is missing reads back as 0 for ints, 0 for floats and "" for the name,
@@ -151,12 +151,12 @@ public static class ProFile
         {
             // The key strings are the stored names, and several do not match the field they hold,
             // such as "Ad_iScrWidth" holding vibration and "Ad_Bo01" holding i_SelectCar. Renaming
-            // a key here or in PleyrPref_SaveProFile makes existing saves load as 0.
+            // a key here or in PlayerPrefs_SaveProFile makes existing saves load as 0.
             str_ProFileData.iUseCurentProfile = PlayerPrefs.GetInt("Ad_iUse");
             str_ProFileData.iCurentPlayer = PlayerPrefs.GetInt("Ad_iCurentPlayer");
             str_ProFileData.OPTONS_iAntiAliasing = PlayerPrefs.GetInt("Ad_iVideoMode");
             str_ProFileData.OPTONS_iFullScren = PlayerPrefs.GetInt("Ad_iFullScren");
-            // The same key is written in PleyrPref_SaveProFile, so both sides must change
+            // The same key is written in PlayerPrefs_SaveProFile, so both sides must change
             // together.
             str_ProFileData.OPTONS_iVibration = PlayerPrefs.GetInt("Ad_iScrWidth");
             str_ProFileData.OPTONS_iScrHeight = PlayerPrefs.GetInt("Ad_iScrHeight");
@@ -234,7 +234,7 @@ public static class ProFile
     /// Writes the options and slot 0 under the same keys the loader reads. Changes in
     /// str_PlayerData are not included unless SaveCurentPlayer has copied them into the slot first.
     /// </summary>
-    public static void PleyrPref_SaveProFile()
+    public static void PlayerPrefs_SaveProFile()
     {
         PlayerPrefs.SetInt("Ad_iUse", str_ProFileData.iUseCurentProfile);
         PlayerPrefs.SetInt("Ad_iCurentPlayer", str_ProFileData.iCurentPlayer);
@@ -411,7 +411,7 @@ public static class ProFile
     public static void SaveProFile()
     {
         if (iCurenSaveSistem == 0) Ios_SaveProFile();
-        if (iCurenSaveSistem == 1) PleyrPref_SaveProFile();
+        if (iCurenSaveSistem == 1) PlayerPrefs_SaveProFile();
     }
 
     public static void Ios_SaveProFile()
