@@ -207,7 +207,7 @@ public class CarHandler : MonoBehaviour
         m_BladeParticleNormal.ParticleStop();
         m_BladeParticleHighSpeed.ParticleStop();
         m_HighSpeedMist.ParticleStop();
-        SoundManager.instance.PlayEnemySoundk(enumSoundType.CRACH_BLADE);
+        SoundManager.instance.PlayEnemySound(enumSoundType.CRACH_BLADE);
     }
 
     public void LevelWin()

@@ -163,7 +163,7 @@ public class LevelHandler : MonoBehaviour
 			if (m_CarHandler.en_BullBladeState == enumBulldozerBladeState.BLADE_WORK) {
 				// The frame score is truncated to int, e.g. 1000 * 0.0167 s = 16 at 60 fps. It is
 				// then multiplied by the ball level, or by 7 during a mega ball.
-				int GarbageSore = (int)(1000f * Time.deltaTime);
+				int GarbageScore = (int)(1000f * Time.deltaTime);
 				if (!b_MegaBall) {
 					// Haptic intensity rises by 0.1 per second and is capped at 0.35, which it
 					// reaches after 3.5 s.
@@ -206,11 +206,11 @@ public class LevelHandler : MonoBehaviour
 					if (m_BallClone != null) {
 						m_BallClone.transform.localScale = v_BallScale;
 					}
-					GarbageSore = GarbageSore * i_BallLevel;
+					GarbageScore = GarbageScore * i_BallLevel;
 				} else {
-					GarbageSore = GarbageSore * 7;
+					GarbageScore = GarbageScore * 7;
 				}
-				GameParameter.instace.iScores += GarbageSore;
+				GameParameter.instace.iScores += GarbageScore;
 				GameParameter.instace.iUpdateHut = 1;
 
 			}

@@ -2,7 +2,7 @@ using UnityEngine;
 ///////*******///////*******///////*******///////*******///////*******///////*******///////*******
 public class NGUI_Togle : MonoBehaviour
 {
-    UIToggle _TogleFullScreen;
+    UIToggle _Togle;
     bool b_ToggleState = false;
     /// <summary>
     /// Decides which player setting this toggle reads and writes; DEFAULT only shows off.
@@ -13,7 +13,7 @@ public class NGUI_Togle : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        _TogleFullScreen = gameObject.GetComponent<UIToggle>();
+        _Togle = gameObject.GetComponent<UIToggle>();
         SetToggle();
     }
 
@@ -23,12 +23,12 @@ public class NGUI_Togle : MonoBehaviour
     /// </summary>
     private void OnEnable()
     {
-        if (_TogleFullScreen != null) SetToggle();
+        if (_Togle != null) SetToggle();
     }
 
     public void OnValueChange()
     {
-        if (_TogleFullScreen.value)
+        if (_Togle.value)
         {
             b_ToggleState = true;
         }
@@ -121,12 +121,12 @@ public class NGUI_Togle : MonoBehaviour
         if (b_ToggleState)
         {
             // Start is run first so Set works before NGUI initializes the toggle.
-            _TogleFullScreen.Start(); _TogleFullScreen.Set(true, true);
+            _Togle.Start(); _Togle.Set(true, true);
 
         }
         else
         {
-            _TogleFullScreen.Start(); _TogleFullScreen.Set(false, true);
+            _Togle.Start(); _Togle.Set(false, true);
         }
 
     }

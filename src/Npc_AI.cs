@@ -268,8 +268,8 @@ public class Npc_AI : MonoBehaviour
 
     private void RotateTowards(Transform target)
     {
-        var rotataionApprox = Quaternion.LookRotation((target.position - this.transform.position).normalized);
-        this.transform.rotation = Quaternion.Slerp(this.transform.rotation, rotataionApprox, Time.deltaTime * fCurentRotSpeed);
+        var lookRotation = Quaternion.LookRotation((target.position - this.transform.position).normalized);
+        this.transform.rotation = Quaternion.Slerp(this.transform.rotation, lookRotation, Time.deltaTime * fCurentRotSpeed);
     }
 
     private void SetFreezeAgentState(bool bCurentFreeze)

@@ -110,7 +110,7 @@ public class Player_AI : MonoBehaviour
                 {
                     // Keeps the node just reached, because its type, not the next node's type,
                     // decides whether to pause.
-                    int iTmp = iCurWayPoint;
+                    int iCheckCurentWayPoint = iCurWayPoint;
                     iCurWayPoint += 1;
                     if (iCurWayPoint > iTotalWayPoint - 1)
                     {
@@ -122,7 +122,7 @@ public class Player_AI : MonoBehaviour
                     MoveToward(vCurWayPoint);
                     SetNavMeshSpeed(en_PlayerAiState);
 
-                    if (m_Waypoint_Union.WayPointsList[iTmp].en_WayPointType == enum_WayPointType.WAIPOINT_WAITING)
+                    if (m_Waypoint_Union.WayPointsList[iCheckCurentWayPoint].en_WayPointType == enum_WayPointType.WAIPOINT_WAITING)
                     {
                         bFreezeAgent = true;
                         SetFreezeAgentState(bFreezeAgent);

@@ -31,7 +31,7 @@ public class SoundManager : MonoBehaviour
 		PlaySound (en_SoundType);
 	}
 
-	public void PlayEnemySoundk(enumSoundType en_SoundType)
+	public void PlayEnemySound(enumSoundType en_SoundType)
 	{
 		PlaySound (en_SoundType);
 	}
