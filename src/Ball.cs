@@ -72,7 +72,7 @@ public class Ball : MonoBehaviour {
     }
 	public void BallDestroy()
 	{
-		GameObject explocion = Instantiate (m_Explosion, transform.position, Quaternion.identity) as GameObject;
+		GameObject explocion = Instantiate (m_Explosion, transform.position, Quaternion.identity);
 		explocion.transform.localScale = transform.localScale;
 		Destroy (gameObject);
 	}

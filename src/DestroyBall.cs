@@ -33,7 +33,7 @@ public class DestroyBall : MonoBehaviour
             b_Explode = false;
             if (m_ExplosionSfx != null)
             {
-                GameObject explocion = Instantiate(m_ExplosionSfx, transform.position, Quaternion.identity) as GameObject;
+                GameObject explocion = Instantiate(m_ExplosionSfx, transform.position, Quaternion.identity);
                 explocion.transform.localScale = transform.localScale;
             }
         }

@@ -49,7 +49,7 @@ public class Destroyable : MonoBehaviour
         }
         if (m_DestroyableDebris != null)
         {
-            GameObject debris = Instantiate(m_DestroyableDebris, t_pos, Quaternion.identity) as GameObject;
+            GameObject debris = Instantiate(m_DestroyableDebris, t_pos, Quaternion.identity);
             debris.transform.localScale = transform.localScale;
         }
         if (m_Destroyable != null)

@@ -42,7 +42,7 @@ public class DestroyableDebris : MonoBehaviour
             b_Explode = false;
             if (m_ExplosionSfx != null)
             {
-                GameObject explocion = Instantiate(m_ExplosionSfx, transform.position, Quaternion.identity) as GameObject;
+                GameObject explocion = Instantiate(m_ExplosionSfx, transform.position, Quaternion.identity);
                 explocion.transform.localScale = transform.localScale;
             }
         }

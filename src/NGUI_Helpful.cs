@@ -42,12 +42,11 @@ public class NGUI_Helpful : MonoBehaviour
     public int SetHelpful()
     {
 
-        int iResult = (int)en_Helpful;
         int iState = 0;
-        switch (iResult)
+        switch (en_Helpful)
         {
 
-            case (int)enum_Helpful.HEPL_LIFT_KEY_BULDOZER:
+            case enum_Helpful.HEPL_LIFT_KEY_BULDOZER:
 
                 // Each tip has its own flag in player data; 0 means not yet seen. It is set to 1
                 // here but not saved.
@@ -58,7 +57,7 @@ public class NGUI_Helpful : MonoBehaviour
                 }
                 break;
 
-            case (int)enum_Helpful.HEPL_LIFT_COUNTER:
+            case enum_Helpful.HEPL_LIFT_COUNTER:
 
                 if (ProFile.str_PlayerData.iShowHelpful_02 == 0)
                 {
@@ -68,7 +67,7 @@ public class NGUI_Helpful : MonoBehaviour
 
                 break;
 
-            case (int)enum_Helpful.HEPL_LIFT_CONSTRUCTION_BARS:
+            case enum_Helpful.HEPL_LIFT_CONSTRUCTION_BARS:
 
                 if (ProFile.str_PlayerData.iShowHelpful_03 == 0)
                 {
@@ -78,7 +77,7 @@ public class NGUI_Helpful : MonoBehaviour
 
                 break;
 
-            case (int)enum_Helpful.HEPL_LIFT_TIME_LIMIT:
+            case enum_Helpful.HEPL_LIFT_TIME_LIMIT:
 
                 if (ProFile.str_PlayerData.iShowHelpful_04 == 0)
                 {
@@ -88,7 +87,7 @@ public class NGUI_Helpful : MonoBehaviour
 
                 break;
 
-            case (int)enum_Helpful.HEPL_TIP_UNDERSIZED:
+            case enum_Helpful.HEPL_TIP_UNDERSIZED:
 
                 if (ProFile.str_PlayerData.iShowHelpful_05 == 0)
                 {
@@ -98,7 +97,7 @@ public class NGUI_Helpful : MonoBehaviour
 
                 break;
 
-            case (int)enum_Helpful.HEPL_TIP_GREETING:
+            case enum_Helpful.HEPL_TIP_GREETING:
 
                 if (ProFile.str_PlayerData.iShowHelpful_06 == 0)
                 {
@@ -108,7 +107,7 @@ public class NGUI_Helpful : MonoBehaviour
 
                 break;
 
-            case (int)enum_Helpful.HEPL_TIP_VOLUME:
+            case enum_Helpful.HEPL_TIP_VOLUME:
 
                 if (ProFile.str_PlayerData.iShowHelpful_07 == 0)
                 {
@@ -118,7 +117,7 @@ public class NGUI_Helpful : MonoBehaviour
 
                 break;
 
-            case (int)enum_Helpful.HEPL_TIP_DIFFICULCT:
+            case enum_Helpful.HEPL_TIP_DIFFICULCT:
 
                 if (ProFile.str_PlayerData.iShowHelpful_08 == 0)
                 {
@@ -128,7 +127,7 @@ public class NGUI_Helpful : MonoBehaviour
 
                 break;
 
-            case (int)enum_Helpful.HEPL_TIC_MUSIC:
+            case enum_Helpful.HEPL_TIC_MUSIC:
 
                 if (ProFile.str_PlayerData.iShowHelpful_09 == 0)
                 {
@@ -138,7 +137,7 @@ public class NGUI_Helpful : MonoBehaviour
 
                 break;
 
-            case (int)enum_Helpful.HEPL_TIP_INFINIT_LIFT:
+            case enum_Helpful.HEPL_TIP_INFINIT_LIFT:
 
                 if (ProFile.str_PlayerData.iShowHelpful_10 == 0)
                 {
@@ -164,7 +163,7 @@ public class NGUI_Helpful : MonoBehaviour
             m_CurentHelpful = null;
 
             // The tip is created as a child at the parent's position with no rotation.
-            m_CurentHelpful = Instantiate(m_HelpfulPrefab[iResult], m_HelpfulParent.transform.position,
+            m_CurentHelpful = Instantiate(m_HelpfulPrefab[(int)en_Helpful], m_HelpfulParent.transform.position,
                 Quaternion.identity, m_HelpfulParent.transform);
 
 

@@ -286,9 +286,7 @@ public class Npc_AI : MonoBehaviour
 
     public float GetDistanceFromTo(Vector3 v_PositionFrom, Vector3 v_PositionTo)
     {
-        float f_Dist = Vector3.Distance(v_PositionFrom, v_PositionTo);
-
-        return f_Dist;
+        return Vector3.Distance(v_PositionFrom, v_PositionTo);
     }//End GetDistanceFromTo
 
     private void SetNavMeshSpeed(enum_NpcAiState en_NpcAiState)

@@ -68,7 +68,7 @@ public class RoadHandler : MonoBehaviour {
     if (!b_RoadComplite) {
       b_RoadComplite = true; 
     }
-    if (LevelHandler.instace.m_CarHandler != (null)) {
+    if (LevelHandler.instace.m_CarHandler != null) {
       int i; 
       float f_CurentCarLine = LevelHandler.instace.fCurentCarLine; 
       int iRoadSegment = iCurentCarRoadSegment; 
@@ -93,7 +93,7 @@ public class RoadHandler : MonoBehaviour {
     // Cleanup and activation run on a timer instead of every frame.
     if (f_CurentGarbagecCheckTime < Time.time) {
       f_CurentGarbagecCheckTime = (Time.time + f_GarbagecCheckTime); 
-      if (LevelHandler.instace.m_CarHandler != (null)) {
+      if (LevelHandler.instace.m_CarHandler != null) {
         int i; 
         float fBalGarbageLine = LevelHandler.instace.fCurentGarbageLine; 
         // Stops one short, so the finish segment is never destroyed or activated here.
@@ -182,7 +182,7 @@ public class RoadHandler : MonoBehaviour {
     iCurentSegment = 1; 
     // The step goes back to iCurentSegment, because each pass places a variable number of
     // segments.
-    for (i = 1; i < i_TotalRoadLenght; i = ((iCurentSegment - 1) + 1)) {
+    for (i = 1; i < i_TotalRoadLenght; i = iCurentSegment) {
       en_CurentRoadType = en_OldRoadType; 
       int r = UnityEngine.Random.Range (0, 100); 
       int iLenght, iTemp; 
