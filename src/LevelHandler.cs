@@ -247,13 +247,13 @@ public class LevelHandler : MonoBehaviour
 
 			str_LevelStatistic.fSpendTime = Time.time - str_LevelStatistic.fStartTime;
 			// Play time is reported in whole seconds, with the fraction truncated.
-			int int_value = (int)str_LevelStatistic.fSpendTime;
+			int iSpendTime = (int)str_LevelStatistic.fSpendTime;
 
 			Dictionary<string, object> eventValue = new Dictionary<string, object>();
 			eventValue.Add("level", ProFile.str_PlayerData.i_TotalLevelCount);
 			// Level and time go out together in one level_completed event, which SendEventsBuffer
 			// then flushes.
-			eventValue.Add("time", int_value);
+			eventValue.Add("time", iSpendTime);
 			AppMetrica.Instance.ReportEvent("level_completed", eventValue);
 
 
@@ -283,9 +283,9 @@ public class LevelHandler : MonoBehaviour
 			a_NextLevelBall.Stop();
 			a_NextLevelBall.pitch = 1f;
 
-			Dictionary<string, object> eventValue0 = new Dictionary<string, object>();
-			eventValue0.Add("level", ProFile.str_PlayerData.i_TotalLevelCount);
-			AppMetrica.Instance.ReportEvent("level_failed", eventValue0);
+			Dictionary<string, object> eventValueFailed = new Dictionary<string, object>();
+			eventValueFailed.Add("level", ProFile.str_PlayerData.i_TotalLevelCount);
+			AppMetrica.Instance.ReportEvent("level_failed", eventValueFailed);
 
 			break;
 		case enumLevelHandlerState.LEVEL_LOSE:
@@ -323,7 +323,7 @@ public class LevelHandler : MonoBehaviour
 		// f_BallTime = 1 makes the first grown radius equal the start radius.
 		f_BallTime = 1f;
 		f_BallMass = 1f;
-		m_BallClone = Instantiate (m_Ball, m_CarHandler.t_BallInstantiatePoit.position, Quaternion.identity) as GameObject;
+		m_BallClone = Instantiate (m_Ball, m_CarHandler.t_BallInstantiatePoit.position, Quaternion.identity);
 		if (m_BallClone != null) {
 			// The start radius comes from the prefab's x scale, so the ball is assumed to be
 			// uniformly scaled.
