@@ -107,10 +107,10 @@ public class GameParameter : MonoBehaviour
 
 		Dictionary<string, object> eventParams = new Dictionary<string, object>
 		{
-			{ "level", ProFile.str_PlayerData.i_TotalLevelCount }
+			{ AnalyticsParameter.Level, ProFile.str_PlayerData.i_TotalLevelCount }
 		};
 		// Sent on every Reset call, each time with the saved total level count.
-		AppMetrica.Instance.ReportEvent("start_game", eventParams);
+		AppMetrica.Instance.ReportEvent(AnalyticsEvent.StartGame, eventParams);
 	}
 
 	public void SetLevelParametr()

@@ -250,11 +250,11 @@ public class LevelHandler : MonoBehaviour
 			int iSpendTime = (int)str_LevelStatistic.fSpendTime;
 
 			Dictionary<string, object> eventValue = new Dictionary<string, object>();
-			eventValue.Add("level", ProFile.str_PlayerData.i_TotalLevelCount);
+			eventValue.Add(AnalyticsParameter.Level, ProFile.str_PlayerData.i_TotalLevelCount);
 			// Level and time go out together in one level_completed event, which SendEventsBuffer
 			// then flushes.
-			eventValue.Add("time", iSpendTime);
-			AppMetrica.Instance.ReportEvent("level_completed", eventValue);
+			eventValue.Add(AnalyticsParameter.Time, iSpendTime);
+			AppMetrica.Instance.ReportEvent(AnalyticsEvent.LevelCompleted, eventValue);
 
 
 			AppMetrica.Instance.SendEventsBuffer();
@@ -284,8 +284,8 @@ public class LevelHandler : MonoBehaviour
 			a_NextLevelBall.pitch = 1f;
 
 			Dictionary<string, object> eventValueFailed = new Dictionary<string, object>();
-			eventValueFailed.Add("level", ProFile.str_PlayerData.i_TotalLevelCount);
-			AppMetrica.Instance.ReportEvent("level_failed", eventValueFailed);
+			eventValueFailed.Add(AnalyticsParameter.Level, ProFile.str_PlayerData.i_TotalLevelCount);
+			AppMetrica.Instance.ReportEvent(AnalyticsEvent.LevelFailed, eventValueFailed);
 
 			break;
 		case enumLevelHandlerState.LEVEL_LOSE:

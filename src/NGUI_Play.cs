@@ -63,9 +63,9 @@ public class NGUI_Play : MonoBehaviour
 
 
         // Reports level_started with the player's total level count.
-        AppMetrica.Instance.ReportEvent("level_started", new Dictionary<string, object>
+        AppMetrica.Instance.ReportEvent(AnalyticsEvent.LevelStarted, new Dictionary<string, object>
         {
-            { "level", ProFile.str_PlayerData.i_TotalLevelCount },
+            { AnalyticsParameter.Level, ProFile.str_PlayerData.i_TotalLevelCount },
         });
         // Sends buffered events at once rather than waiting for the next automatic send.
         AppMetrica.Instance.SendEventsBuffer();
