@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using Facebook.Unity;
-using SimpleJSON;
 using MoreMountains.NiceVibrations;
 
 /// <summary>
