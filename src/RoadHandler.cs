@@ -315,7 +315,7 @@ public class RoadHandler : MonoBehaviour {
   /// Scatters debris backwards over each snow stretch before a clean stretch, on one or both sides.
   /// </summary>
   public void RoadTrashCreator () {
-    int i, x, iSite, iIndex, iCount; 
+    int i, x, iSite; 
     bool bLeft = false; 
     bool bRight = false; 
     Vector3 vCurentPos = Vector3.zero; 
